@@ -1,0 +1,7 @@
+namespace Lorlarix.Api
+{
+    public interface ILorlarixClient
+    {
+        T Execute<T>(ILorlarixRequest<T> request) where T : LorlarixResponse;
+    }
+}
