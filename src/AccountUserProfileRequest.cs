@@ -75,7 +75,7 @@ namespace Lorlarix.Api
 
 		public Type GetResponseType()
 		{
-			return this.GetType();
+			return typeof(AccountUserProfileResponse);
 		}
 
 		/// <summary>

@@ -56,10 +56,9 @@ namespace Lorlarix.Api
                 request.Validate();
 
                 String reqUrl = serverUrl + request.GetApiPath();
-                // This is the request's own dictionary, not a copy, so the common parameters are
-                // added to it; a second Execute with the same request throws on the duplicate
-                // keys.
-                IDictionary<String, Object> parameters = request.GetParameters();
+                // A copy of the request's own dictionary, so the common parameters are not added
+                // to the request and the same request can be executed again.
+                IDictionary<String, Object> parameters = new Dictionary<String, Object>(request.GetParameters());
 
                 //增加公共参数
                 parameters.Add(API_VERSION, Constants.API_VERSION);

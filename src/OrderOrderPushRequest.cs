@@ -171,7 +171,7 @@ namespace Lorlarix.Api
 
 		public Type GetResponseType()
 		{
-			return this.GetType();
+			return typeof(OrderOrderPushResponse);
 		}
 
 		/// <summary>

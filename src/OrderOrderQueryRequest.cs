@@ -102,7 +102,7 @@ namespace Lorlarix.Api
 
 		public Type GetResponseType()
 		{
-			return this.GetType();
+			return typeof(OrderOrderQueryResponse);
 		}
 
 		/// <summary>

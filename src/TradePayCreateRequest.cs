@@ -172,7 +172,7 @@ namespace Lorlarix.Api
 
 		public Type GetResponseType()
 		{
-			return this.GetType();
+			return typeof(TradePayCreateResponse);
 		}
 
 		/// <summary>

@@ -141,7 +141,7 @@ namespace Lorlarix.Api
 
 		public Type GetResponseType()
 		{
-			return this.GetType();
+			return typeof(TradeRefundApplyResponse);
 		}
 
 		/// <summary>

@@ -35,7 +35,8 @@ namespace Lorlarix.Api
                 try 
                 {
                     Object status = this.Parameters["refundStatus"];
-                    return (TradeRefundResultResponse.RefundStatus)Enum.Parse(typeof(TradeRefundResultResponse.RefundStatus), status.ToString());
+                    TradeRefundResultResponse.RefundStatus value = (TradeRefundResultResponse.RefundStatus)Enum.Parse(typeof(TradeRefundResultResponse.RefundStatus), status.ToString());
+                    return Enum.IsDefined(typeof(TradeRefundResultResponse.RefundStatus), value) ? value : TradeRefundResultResponse.RefundStatus.REFUND_UNKNOWN;
                 }
                 catch
                 {

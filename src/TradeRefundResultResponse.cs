@@ -96,7 +96,8 @@ namespace Lorlarix.Api
             try 
             {
                 Object status = this.Parameters["refundStatus"];
-                return (RefundStatus)Enum.Parse(typeof(RefundStatus), status.ToString());
+                RefundStatus value = (RefundStatus)Enum.Parse(typeof(RefundStatus), status.ToString());
+                return Enum.IsDefined(typeof(RefundStatus), value) ? value : RefundStatus.REFUND_UNKNOWN;
             }
             catch
             {

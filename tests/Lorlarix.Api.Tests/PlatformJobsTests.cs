@@ -16,9 +16,12 @@ namespace Lorlarix.Api.Tests
         [Fact]
         public void ProfileGivesTheTokensUser()
         {
-            AccountUserProfileResponse profile = platform.Client().Execute(new AccountUserProfileRequest(platform.User(1, "accessToken")));
+            AccountUserProfileRequest request = new AccountUserProfileRequest(platform.User(1, "accessToken"));
+            AccountUserProfileResponse profile = platform.Client().Execute(request);
             Assert.Equal(platform.User(1, "userId"), profile.UserId);
             Assert.Equal(platform.User(1, "phone"), profile.Phone);
+            // The same request again, as a retry would send it.
+            Assert.Equal(platform.User(1, "userId"), platform.Client().Execute(request).UserId);
         }
 
         [Fact]
@@ -41,6 +44,7 @@ namespace Lorlarix.Api.Tests
             Assert.Equal("标题 & more", order.OrderTitle);
             Assert.Equal("http://seller/orders/O-1?x=1", order.OrderUrl);
             Assert.Equal(new DateTime(2026, 3, 4, 5, 6, 7), order.OrderCreateTime);
+            Assert.Equal(typeof(OrderOrderQueryResponse), Query(token, "O-1").GetResponseType());
 
             ApiException e = Assert.Throws<ApiException>(() => platform.Client().Execute(Query(token, "never-pushed")));
             Assert.Equal("2", ((ApiException)e.InnerException).ErrorCode);
@@ -53,6 +57,7 @@ namespace Lorlarix.Api.Tests
             Assert.NotEqual("", trade.TransactionId);
             Assert.Equal(TradePayResultResponse.TradeStatus.TRADE_CREATE, trade.TradeStatus);
             Assert.Contains("tradeNo=N-7", trade.PayStr);
+            Assert.Equal(typeof(TradePayCreateResponse), Pay("N-7").GetResponseType());
         }
 
         [Fact]
@@ -62,6 +67,7 @@ namespace Lorlarix.Api.Tests
             TradeRefundApplyResponse refund = platform.Client().Execute(Refund(transactionId, 1200));
             Assert.NotEqual("", refund.RefundId);
             Assert.Equal(TradeRefundResultResponse.RefundStatus.REFUND_PROCESSING, refund.RefundStatus);
+            Assert.Equal(typeof(TradeRefundApplyResponse), Refund(transactionId, 1200).GetResponseType());
 
             ApiException e = Assert.Throws<ApiException>(() => platform.Client().Execute(Refund(transactionId, 1201)));
             Assert.Equal("2", ((ApiException)e.InnerException).ErrorCode);
