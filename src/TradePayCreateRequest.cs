@@ -194,7 +194,7 @@ namespace Lorlarix.Api
             CheckUtils.CheckMaxLength(this.TradeName, 128, "TradeName");
             CheckUtils.CheckNotEmpty(this.TradeDesc, "TradeDesc");
             CheckUtils.CheckMaxLength(this.TradeDesc, 128, "TradeDesc");
-            CheckUtils.CheckNotEmpty((Object)this.TotalFee, "TotalFee");
+            CheckUtils.CheckNotEmpty(this.TotalFee, "TotalFee");
             CheckUtils.CheckMaxValue(this.TotalFee, 100000000, "TotalFee");
             CheckUtils.CheckMinValue(this.TotalFee, 1, "TotalFee");
 	        if(!string.IsNullOrEmpty(this.Attach))

@@ -158,13 +158,13 @@ namespace Lorlarix.Api
             CheckUtils.CheckMaxLength(this.TransactionId, 64, "transactionId");
             CheckUtils.CheckNotEmpty(this.RefundNo, "refundNo");
             CheckUtils.CheckMaxLength(this.RefundNo, 64, "refundNo");
-            CheckUtils.CheckNotEmpty((Object)this.TotalFee, "totalFee");
+            CheckUtils.CheckNotEmpty(this.TotalFee, "totalFee");
             CheckUtils.CheckMaxValue(this.TotalFee, 100000000, "totalFee");
             CheckUtils.CheckMinValue(this.TotalFee, 1, "totalFee");
-            CheckUtils.CheckNotEmpty((Object)this.CashFee, "cashFee");
+            CheckUtils.CheckNotEmpty(this.CashFee, "cashFee");
             CheckUtils.CheckMaxValue(this.CashFee, 100000000, "cashFee");
             CheckUtils.CheckMinValue(this.CashFee, 1, "cashFee");
-            CheckUtils.CheckNotEmpty((Object)this.RefundFee, "refundFee");
+            CheckUtils.CheckNotEmpty(this.RefundFee, "refundFee");
             CheckUtils.CheckMaxValue(this.RefundFee, 100000000, "refundFee");
             CheckUtils.CheckMinValue(this.RefundFee, 1, "refundFee");
 		}
