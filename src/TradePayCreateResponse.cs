@@ -34,10 +34,9 @@ namespace Lorlarix.Api
                 }
                 try 
                 {
-                    Object status = this.Parameters["tradeStatus"];
                     // Enum.Parse accepts a member name or a number, so both "TRADE_SUCCESS" and
                     // "2" give TRADE_SUCCESS; a number with no member parses too, so it is checked.
-                    TradePayResultResponse.TradeStatus value = (TradePayResultResponse.TradeStatus)Enum.Parse(typeof(TradePayResultResponse.TradeStatus), status.ToString());
+                    TradePayResultResponse.TradeStatus value = (TradePayResultResponse.TradeStatus)Enum.Parse(typeof(TradePayResultResponse.TradeStatus), this.Parameters["tradeStatus"].ToString());
                     return Enum.IsDefined(typeof(TradePayResultResponse.TradeStatus), value) ? value : TradePayResultResponse.TradeStatus.TRADE_UNKNOWN;
                 }
                 catch

@@ -34,8 +34,7 @@ namespace Lorlarix.Api
                 }
                 try 
                 {
-                    Object status = this.Parameters["refundStatus"];
-                    TradeRefundResultResponse.RefundStatus value = (TradeRefundResultResponse.RefundStatus)Enum.Parse(typeof(TradeRefundResultResponse.RefundStatus), status.ToString());
+                    TradeRefundResultResponse.RefundStatus value = (TradeRefundResultResponse.RefundStatus)Enum.Parse(typeof(TradeRefundResultResponse.RefundStatus), this.Parameters["refundStatus"].ToString());
                     return Enum.IsDefined(typeof(TradeRefundResultResponse.RefundStatus), value) ? value : TradeRefundResultResponse.RefundStatus.REFUND_UNKNOWN;
                 }
                 catch

@@ -95,8 +95,7 @@ namespace Lorlarix.Api
             }
             try 
             {
-                Object status = this.Parameters["refundStatus"];
-                RefundStatus value = (RefundStatus)Enum.Parse(typeof(RefundStatus), status.ToString());
+                RefundStatus value = (RefundStatus)Enum.Parse(typeof(RefundStatus), this.Parameters["refundStatus"].ToString());
                 return Enum.IsDefined(typeof(RefundStatus), value) ? value : RefundStatus.REFUND_UNKNOWN;
             }
             catch
