@@ -47,7 +47,7 @@ namespace Lorlarix.Api.Tests
             Assert.Equal(typeof(OrderOrderQueryResponse), Query(token, "O-1").GetResponseType());
 
             ApiException e = Assert.Throws<ApiException>(() => platform.Client().Execute(Query(token, "never-pushed")));
-            Assert.Equal("2", ((ApiException)e.InnerException).ErrorCode);
+            Assert.Equal(Constants.ERROR_CODE_ARGUMENTS_INVALID, ((ApiException)e.InnerException).ErrorCode);
         }
 
         [Fact]
@@ -70,17 +70,17 @@ namespace Lorlarix.Api.Tests
             Assert.Equal(typeof(TradeRefundApplyResponse), Refund(transactionId, 1200).GetResponseType());
 
             ApiException e = Assert.Throws<ApiException>(() => platform.Client().Execute(Refund(transactionId, 1201)));
-            Assert.Equal("2", ((ApiException)e.InnerException).ErrorCode);
+            Assert.Equal(Constants.ERROR_CODE_ARGUMENTS_INVALID, ((ApiException)e.InnerException).ErrorCode);
         }
 
         [Fact]
         public void SignaturesAreCheckedBothWays()
         {
             ApiException e = Assert.Throws<ApiException>(() => platform.Client("another-secret").Execute(new AccountUserProfileRequest(platform.User(0, "accessToken"))));
-            Assert.Equal("3", ((ApiException)e.InnerException).ErrorCode);
+            Assert.Equal(Constants.ERROR_CODE_SIGNATURE_INVALID, ((ApiException)e.InnerException).ErrorCode);
 
             e = Assert.Throws<ApiException>(() => platform.Client(null, "seller_public.xml").Execute(Pay("N-9")));
-            Assert.Equal("3", ((ApiException)e.InnerException).ErrorCode);
+            Assert.Equal(Constants.ERROR_CODE_SIGNATURE_INVALID, ((ApiException)e.InnerException).ErrorCode);
         }
 
         private OrderOrderQueryRequest Query(String token, String orderId)
